@@ -30,7 +30,7 @@ namespace my_project.Controllers
             m = (context.collections.First(x => x.topic.Equals(srch)));
             context.collections.Remove(m);
             context.SaveChanges();
-            return(View("../user/mainpage"));
+            return(View("../user/mainpage", context.collections.ToList()));
         }
         
         public ActionResult create()
@@ -51,7 +51,7 @@ namespace my_project.Controllers
             Database1Entities3 context = new Database1Entities3();
             context.memories.Add(m);
             context.SaveChanges();
-            return(View("mainpage"));
+            return(View("mainpage", context.collections.ToList()));
         }
 
         public ActionResult saveData(collection c)

@@ -5,7 +5,12 @@ namespace my_project.Models
     [MetadataType(typeof(memberMetaData))]
     public partial class member
     {
-
+        public int Id { get; set; }
+        public string name { get; set; }
+        public string email { get; set; }
+        public string password { get; set; }
+        public string dob { get; set; }
+        public string gender { get; set; }
     }
     public class memberMetaData
     {

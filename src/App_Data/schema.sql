@@ -1,0 +1,4 @@
+CREATE TABLE collections (Id INTEGER PRIMARY KEY AUTOINCREMENT, topic TEXT, source TEXT, description TEXT);
+CREATE TABLE members (Id INTEGER PRIMARY KEY AUTOINCREMENT, name TEXT, email TEXT, password TEXT, dob TEXT, gender TEXT);
+CREATE TABLE memories (Id INTEGER PRIMARY KEY AUTOINCREMENT, memory1 TEXT);
+CREATE VIEW logins AS SELECT Id, name, password FROM members;

@@ -1,0 +1,1 @@
+<%@ Application Inherits="my_project.MvcApplication" %>
