@@ -15,6 +15,7 @@ has() { grep -q -- "$1"; }
 passed=0 failed=0
 check() { if eval "$2"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1"; fi; }
 for i in $(seq 300); do [ "$(code /)" = 200 ] && break; sleep 1; done
+[ "$(code /)" = 200 ] || cat "$site/start.log"
 
 check "home view at /, HomeController built by the Ninject stand-in" 'get / | has user/mainpage'
 check "nginx hides bin/ and App_Data/" '[ "$(code bin/stubs.dll) $(code App_Data/Database1.sqlite)" = "404 404" ]'
