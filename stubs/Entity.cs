@@ -1,5 +1,5 @@
-// Stand-in for EntityFramework 6 (System.Data.Entity): no EF6 store provider loads here (see
-// ../shared/PLATFORM.md). Each DbSet of a context is the SQLite table of its name, through Mono.Data.Sqlite.
+// Stand-in for EntityFramework 6, whose store providers don't load here: each DbSet of a context
+// is the SQLite table of its name, through Mono.Data.Sqlite.
 using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
@@ -20,16 +20,14 @@ namespace System.Data.Entity
 
     public class DbSet<T> : DbSet, IEnumerable<T> where T : new()
     {
-        public T Add(T entity)
+        public void Add(T entity)
         {
             added.Add(entity);
-            return(entity);
         }
 
-        public T Remove(T entity)
+        public void Remove(T entity)
         {
             removed.Add(entity);
-            return(entity);
         }
 
         public IEnumerator<T> GetEnumerator()
@@ -82,9 +80,8 @@ namespace System.Data.Entity
         {
         }
 
-        public int SaveChanges()
+        public void SaveChanges()
         {
-            int changes = 0;
             using (var db = new SqliteConnection(connection))
             {
                 db.Open();
@@ -96,19 +93,18 @@ namespace System.Data.Entity
                         var command = new SqliteCommand("INSERT INTO " + set.table + " (" + string.Join(", ", properties.Select(p => p.Name)) + ") VALUES (" + string.Join(", ", properties.Select(p => "@" + p.Name)) + ")", db);
                         foreach (var p in properties)
                             command.Parameters.AddWithValue("@" + p.Name, p.GetValue(entity) ?? DBNull.Value);
-                        changes += command.ExecuteNonQuery();
+                        command.ExecuteNonQuery();
                     }
                     foreach (var entity in set.removed)
                     {
                         var command = new SqliteCommand("DELETE FROM " + set.table + " WHERE Id = @Id", db);
                         command.Parameters.AddWithValue("@Id", entity.GetType().GetProperty("Id").GetValue(entity));
-                        changes += command.ExecuteNonQuery();
+                        command.ExecuteNonQuery();
                     }
                     set.added.Clear();
                     set.removed.Clear();
                 }
             }
-            return(changes);
         }
 
         public void Dispose()

@@ -1,4 +1,4 @@
-// Stand-in for Ninject, Ninject.Web.Common and Ninject.MVC5, which NuGet does not serve here:
+// Stand-in for Ninject, Ninject.Web.Common and Ninject.MVC5 (not served here):
 // a kernel of bindings that Bootstrapper hands to MVC as its dependency resolver.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
-// Stand-in for WebActivatorEx, which NuGet does not serve here: runs the start methods that the
-// site's assemblies name before the application starts, and their shutdown methods when it ends.
+// Stand-in for WebActivatorEx (not served here): runs the start methods that the site's
+// assemblies name before the application starts, and their shutdown methods when it ends.
 using System;
 using System.Reflection;
 using System.Web;
