@@ -1,6 +1,8 @@
 using System.Web.Mvc;
 using my_project.Models;
 using System.Linq;
+using System.Web.Helpers;
+using System.Web.Security;
 
 namespace my_project.Controllers
 {
@@ -15,7 +17,8 @@ namespace my_project.Controllers
             Database1Entities3 db = new Database1Entities3();
             try 
             {
-                var user = db.logins.First(x => x.name.Equals(l.name) && x.password.Equals(l.password));
+                var user = db.logins.First(x => x.name.Equals(l.name) && Crypto.VerifyHashedPassword(x.password, l.password));
+                FormsAuthentication.SetAuthCookie(l.name, false);
                 return(View("../Home/home"));
             }
             catch
@@ -33,6 +36,7 @@ namespace my_project.Controllers
             {
                 using (Database1Entities3 context = new Database1Entities3())
                 {
+                    m.password = Crypto.HashPassword(m.password);
                     context.members.Add(m);
                     context.SaveChanges();
                 }

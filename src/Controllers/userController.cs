@@ -22,6 +22,7 @@ namespace my_project.Controllers
             return(View(l));
         }
 
+        [HttpPost, Authorize, ValidateAntiForgeryToken]
         public ActionResult delete()
         {
             string srch = Request["d1"];
@@ -59,6 +60,8 @@ namespace my_project.Controllers
             Database1Entities3 context = new Database1Entities3();
             HttpPostedFileBase file = Request.Files[0];
             string fileName = Path.GetFileName(file.FileName);
+            if (!new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(Path.GetExtension(fileName).ToLower()))
+                return(View("create"));
             string _FileName = Path.Combine(Server.MapPath("../Files/"), fileName);
             file.SaveAs(_FileName);
             string path = "../Files/" + fileName;
