@@ -27,8 +27,7 @@ namespace my_project.Controllers
         {
             string srch = Request["d1"];
             Database1Entities3 context = new Database1Entities3();
-            collection m = new collection();
-            m = (context.collections.First(x => x.topic.Equals(srch)));
+            collection m = context.collections.First(x => x.topic.Equals(srch));
             context.collections.Remove(m);
             context.SaveChanges();
             return(View("../user/mainpage", context.collections.ToList()));
@@ -43,7 +42,7 @@ namespace my_project.Controllers
         {
             string srch= Request["s1"];
             Database1Entities3 context = new Database1Entities3();
-            List<collection> l = context.collections.Where(c => c.topic.Equals(srch)).ToList<collection>();
+            List<collection> l = context.collections.Where(c => c.topic.Equals(srch)).ToList();
             return(View(l));
         }
 
